@@ -1,0 +1,7 @@
+// Stand-in for Unity's Debug.
+namespace UnityEngine;
+
+public static class Debug
+{
+    public static void Log(object message) => Engine.Report("log " + message);
+}

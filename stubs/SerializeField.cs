@@ -1,0 +1,6 @@
+// Stand-in for Unity's SerializeField.
+namespace UnityEngine;
+
+public class SerializeField : System.Attribute
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's Time.
+namespace UnityEngine;
+
+public static class Time
+{
+    public static float deltaTime;
+}
