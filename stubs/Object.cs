@@ -17,6 +17,7 @@ public class Object
         var from = (GameObject)original;
         var copy = new GameObject(from.name) { tag = from.tag };
         copy.transform.position = position;
+        copy.transform.rotation = rotation;
         foreach (var c in from.components)
             if (c is not Transform)
                 copy.Add((Component)c.MemberwiseClone());
